@@ -3,11 +3,6 @@ namespace PosCommons.CommonMethod
     using System;
     using System.Management;
     using System.Runtime.InteropServices;
-    using DevExpress.XtraPrinting;
-    using PosCommons.Form;
-    using PosCommons.Operation;
-    using DevExpress.XtraGrid.Columns;
-    using DevExpress.XtraGrid.Views.Grid;
     using PosCommons.Model;
     using NLog;
     using IND880.Advance.APIClient;

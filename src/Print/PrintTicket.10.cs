@@ -1,4 +1,3 @@
-using DevExpress.XtraGrid.Localization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using NLog;
@@ -7,7 +6,6 @@ using PosCommons.Database;
 using PosCommons.Database.BLL;
 using PosCommons.Model;
 using PosCommons.Model.ProductModel;
-using PosCommons.Model.PromotionManModel;
 using PosCommons.Model.UserModel;
 using PosCommons.UI;
 using System;

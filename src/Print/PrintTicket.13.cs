@@ -11,10 +11,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using PosCommons.Model;
-using PosCommons.Client;
-using PosCommons.Property;
-using Com.Curry.Center.Api.Client;
-using Com.Curry.Center.Api.Model;
 
 namespace PosCommons.Print
 {
@@ -27,19 +23,6 @@ namespace PosCommons.Print
         private static string sumMoney = "";
         private static string subtractMoney = "";
         private static string receivedMoney = "";
-        /// <summary>
-        /// 将str打印,超过指定小票打印宽度,会自动换行
-        /// </summary>
-        /// <param name="str"></param>打印的内容
-        /// <param name="FontSize"></param>打印内容大小
-        /// <param name="PaperWidth"></param>打印小票的纸宽度,80mm/60mm
-        /// <returns></returns>
-        [DllImport("pos_ad_dll.dll", CharSet = CharSet.Ansi)]
-        public static extern int PrintTextByPaperWidth(string str, int FontSize, int PaperWidth);
-
-        [DllImport("pos_ad_dll.dll", CharSet = CharSet.Ansi)]
-        public static extern int BeginPrint(int PrintType);
-
         private static Logger logger = PosLog.getLogger("PrintTicket");
 
         /// <summary>

@@ -6,19 +6,11 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using PosCommons.CommonMethod;
 using System.Diagnostics;
-using PosCommons.AutoUpdate;
 using NLog;
-using PosCommons.Juhe;
 using Newtonsoft.Json.Linq;
-using PosCommons.MessageHandle;
 using PosCommons.Model.UserModel;
 using Newtonsoft.Json;
-using PosCommons.PathUtil;
-using PosCommons.LFIntegrationItem;
 using ThoughtWorks.QRCode.Codec;
-using PosCommons.ZJBribeviaLib;
-using APIClient.ClientAccess;
-using PosCommons.DYIntegrationItem;
 
 
 

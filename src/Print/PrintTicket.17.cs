@@ -2,17 +2,11 @@ using Newtonsoft.Json.Linq;
 using PosCommons.CommonMethod;
 using PosCommons.Model.Temp;
 using PosCommons.Model.UserModel;
-using PosCommons.Model.Vo;
-using PosCommons.PrinterApi;
-using PosCommons.PrinterApi.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using PosCommons.Utils;
-using PosCommons.Properties;
-using PosCommons.Api;
 using Newtonsoft.Json;
 
 namespace PosCommons.Print

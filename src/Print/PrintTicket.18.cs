@@ -5,20 +5,16 @@ using System.Text;
 using System.Drawing.Printing;
 using ThoughtWorks.QRCode.Codec;
 using PosCommons.CommonMethod;
-using PosCommons.Model.ControlAttributes;
 using PosCommons.Model.UserModel;
 using System.Windows.Forms;
 using NLog;
 
-using HardwareCenter;
-using PosCommons.HttpRequest;
 using Newtonsoft.Json.Linq;
 using PosCommons.Model.Temp;
 using static PosCommons.Print.PrintTicket;
 using Newtonsoft.Json;
 using System.Net.Cache;
 using System.Diagnostics;
-using IND880_DLL;
 
 namespace PosCommons.Print
 {

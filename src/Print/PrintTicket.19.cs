@@ -6,15 +6,11 @@ using System.Threading;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using PosCommons.Model.Temp;
-using IND880.Advance.APIClient.Model.Base;
 using System.Linq;
-using PosCommons.Config;
 using PosCommons.Model.UserModel;
-using PosCommons.Model.TreadModel;
 using PosCommons.Model;
 using PosCommons.CommonMethod;
 using PosCommons.UI;
-using PosCommons.LED;
 using System.Text.RegularExpressions;
 using PosCommons;
 

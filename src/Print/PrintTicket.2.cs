@@ -13,12 +13,8 @@ namespace PosCommons.Print
     /// <summary>
     /// 小票打印类
     /// </summary>
-    public class PrintTicket
+    public partial class PrintTicket
     {
-        private static String sumMoney;//商品总价
-        private static String subtractMoney;//商品优惠总价
-        private static String receivedMoney;//实收金额
-
         /// <summary>
         /// 按照纸张大小打印文字
         /// </summary>
@@ -61,7 +57,6 @@ namespace PosCommons.Print
         [DllImport("pos_ad_dll.dll", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
         public static extern int BeginPrint(int PrintType);
 
-        private static readonly Logger logger = LogManager.GetCurrentClassLogger();
         /// <summary>
         /// Shared by all callers. While true, another call is inside the print section, and new
         /// calls wait in the polling loop.

@@ -5,7 +5,6 @@ using System.Drawing.Printing;
 using System.Text;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using PosCommons.Utils;
 using PosCommons.Model.Temp;
 using PosCommons.Model;
 using static PosCommons.CommonMethod.StringUtil;
@@ -15,8 +14,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PosCommons.CommonMethod;
 using PosCommons.Model.UserModel;
-using PosCommons.Services.Menu;
-using PosCommons.UI.Menu;
 using System.Linq;
 using System.Management;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using PosCommons.TicketPrint;
 using PosCommons.UI;
 using System.Threading;
 using ThoughtWorks.QRCode.Codec;
@@ -15,7 +14,6 @@ using PosCommons.Model.UserModel;
 using NLog;
 using System.Text.RegularExpressions;
 using System.Linq;
-using PosCommons.CommonMethod.Print;
 
 namespace PosCommons.Print
 {

@@ -1,10 +1,7 @@
 using Newtonsoft.Json.Linq;
 using PosCommons.CommonMethod;
-using PosCommons.ERP;
-using PosCommons.Manager;
 using PosCommons.Model;
 using PosCommons.Model.UserModel;
-using PosCommons.PosManager;
 using PosCommons.UI;
 using System;
 using System.Collections.Generic;

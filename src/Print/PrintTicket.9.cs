@@ -1,11 +1,9 @@
 using PosCommons.CommonMethod;
-using PosCommons.CommonModel;
 using PosCommons.Database.BLL;
 using PosCommons.Model;
 using PosCommons.Model.ProductModel;
 using PosCommons.Model.UserModel;
 using PosCommons.UI;
-using PosCommons.Utility;
 using System;
 using System.Collections.Generic;
 using System.Linq;

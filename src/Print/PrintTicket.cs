@@ -12,7 +12,6 @@ using PosCommons.Model.UserModel;
 using PosCommons.Moudule;
 using NLog;
 using PosCommons.UI;
-using PosCommons.Xml;
 using System.Data;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;

@@ -5,22 +5,12 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using PosCommons.Model;
-using PosCommons.PrintServices;
-using com.lanmemex.sample.action.util;
 using PosCommons.Model.SerialModel;
 using System.IO.Ports;
-using PosCommons.SerialOperate;
-using PosCommonsServices.PrintServices.PrintModels;
-using PosCommons.Constants;
-using PosCommons.Resources;
 using PosCommons.CommonMethod;
 using DevExpress.XtraEditors;
-using DevExpress.XtraGrid.Columns;
 using PosCommons.Database.BLL;
-using PrintPages;
 using PosCommons.OperateIniFile;
-using PosCommons.OtherInterface;
-using PosCommonsServices.HelperServices;
 
 namespace PosCommons.UI
 {

@@ -9,12 +9,7 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Text;
 
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraTab;
 using DevExpress.XtraEditors;
-using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.Data.Filtering;
 using DevExpress.XtraEditors.Controls;
 using Newtonsoft.Json;
 
@@ -29,11 +24,9 @@ using PosCommons.OperateIniFile;
 
 using NLog;
 using PosCommons.NetWork;
-using PosCommons.Users;
 using System.Data.OleDb;
 using PosCommons.Model.Temp;
 
-using PosCommons.QRCode;
 
 namespace PosCommons.UI
 {

@@ -8,7 +8,6 @@ using PosCommons.CommonMethod;
 using PosCommons.CustomerScreen;
 using PosCommons.Database;
 using PosCommons.Model.SerialModel;
-using PosCommons.Model.SystemConfigModel;
 using PosCommons.Model.UserModel;
 using PosCommons.OperateIniFile;
 using System;

@@ -33,7 +33,7 @@ namespace PosCommons.UI
         /// </summary>
         private void InitializeComponent()
         {
-            this.proBtnPan1 = new PosCommons.UI.ProBtnPan();
+            this.proBtnPan1 = new PosCommons.UI.ProBtnPanModel();
             this.SuspendLayout();
             // 
             // proBtnPan1
@@ -53,6 +53,6 @@ namespace PosCommons.UI
 
         #endregion
 
-        private PosCommons.UI.ProBtnPan proBtnPan1;
+        private PosCommons.UI.ProBtnPanModel proBtnPan1;
     }
 }

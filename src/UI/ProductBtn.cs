@@ -1,14 +1,7 @@
 using DevExpress.Utils;
-using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors;
-using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using System.Drawing;
 using System.Windows.Forms;
-using DevExpress.XtraEditors.ButtonPanel;
-using DevExpress.XtraEditors.Frames;
-using DevExpress.XtraEditors.ViewInfo;
 using System.Drawing.Drawing2D;
 
 namespace PosCommons.UI

@@ -1,8 +1,6 @@
 using System.Data.SqlClient;
 using PosCommons.Database;
-using PosCommons.Model.SaleModel;
 using PosCommons.Module;
-using PosCommons.Parse;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using PosCommons.Model.ProductBatchModel;
 
 #region 请求单/补货单)单头 离线
 namespace PosCommons.Model.CallGoodsOffLineModel

@@ -1,4 +1,3 @@
-using IND880.LTH.UI.Utility.DeviceType;
 using System;
 using System.Collections.Generic;
 using System.IO.Ports;
