@@ -11,7 +11,7 @@ namespace PosCommons.Database
 {
     /// <summary>
     /// 本地数据库(SQLite)的访问类。文件位置取自 pos.ini 的 [System] database，
-    /// 文件不存在时按程序目录下的 schema.sql 建库。每次调用单独打开、关闭连接。
+    /// 文件不存在时按程序目录(AppDomain 的 BaseDirectory)下的 schema.sql 建库。每次调用单独打开、关闭连接。
     /// </summary>
     public class DataBase
     {
@@ -26,7 +26,7 @@ namespace PosCommons.Database
             conn.Open();
             if (isNew)
             {
-                string schemaFile = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "schema.sql");
+                string schemaFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schema.sql");
                 using (SqliteCommand cmd = new SqliteCommand(File.ReadAllText(schemaFile), conn))
                 {
                     cmd.ExecuteNonQuery();

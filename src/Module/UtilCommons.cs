@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Text;
 
 namespace PosCommons.Module
 {
@@ -19,27 +17,7 @@ namespace PosCommons.Module
         /// </summary>
         public static string iniReadValue(string section, string key)
         {
-            if (!File.Exists(iniFilePath))
-            {
-                return "";
-            }
-            string current = null;
-            foreach (string raw in File.ReadAllLines(iniFilePath, Encoding.UTF8))
-            {
-                string line = raw.Trim();
-                if (line.StartsWith("[") && line.EndsWith("]"))
-                {
-                    current = line.Substring(1, line.Length - 2).Trim();
-                    continue;
-                }
-                int eq = line.IndexOf('=');
-                if (eq > 0 && string.Equals(current, section, StringComparison.OrdinalIgnoreCase)
-                    && string.Equals(line.Substring(0, eq).Trim(), key, StringComparison.OrdinalIgnoreCase))
-                {
-                    return line.Substring(eq + 1).Trim();
-                }
-            }
-            return "";
+            return OperateIniFile.OperateIniFile.ReadIniData(section, key, "", iniFilePath);
         }
 
         /// <summary>

@@ -389,6 +389,8 @@ namespace PosCommons.SyncData
                                     ids.Append(", '" + escapeSql(id) + "'");
                                 else ids.Append("'" + escapeSql(id) + "'");
                             }
+                            if (ids.Length == 0)
+                                continue;
                             upSql.Append(ids);
                             upSql.Append(")");
                             int result = db.update(upSql.ToString());
@@ -460,6 +462,8 @@ namespace PosCommons.SyncData
                                     ids.Append(", '" + escapeSql(id) + "'");
                                 else ids.Append("'" + escapeSql(id) + "'");
                             }
+                            if (ids.Length == 0)
+                                continue;
                             upSql.Append(ids);
                             upSql.Append(")");
                             int result = db.update(upSql.ToString());
@@ -568,6 +572,8 @@ namespace PosCommons.SyncData
                                         ids.Append(", '" + escapeSql(id) + "'");
                                     else ids.Append("'" + escapeSql(id) + "'");
                                 }
+                                if (ids.Length == 0)
+                                    continue;
                                 upSql.Append(ids);
                                 upSql.Append(")");
                                 int result = db.update(upSql.ToString());
@@ -596,6 +602,8 @@ namespace PosCommons.SyncData
                                         ids.Append(", '" + escapeSql(id) + "'");
                                     else ids.Append("'" + escapeSql(id) + "'");
                                 }
+                                if (ids.Length == 0)
+                                    continue;
                                 upSql.Append(ids);
                                 upSql.Append(")");
                                 int result = db.update(upSql.ToString());
@@ -700,6 +708,8 @@ namespace PosCommons.SyncData
                                         ids.Append(", '" + escapeSql(id) + "'");
                                     else ids.Append("'" + escapeSql(id) + "'");
                                 }
+                                if (ids.Length == 0)
+                                    continue;
                                 upSql.Append(ids);
                                 upSql.Append(")");
                                 int result = db.update(upSql.ToString());
@@ -727,6 +737,8 @@ namespace PosCommons.SyncData
                                         ids.Append(", '" + escapeSql(id) + "'");
                                     else ids.Append("'" + escapeSql(id) + "'");
                                 }
+                                if (ids.Length == 0)
+                                    continue;
                                 upSql.Append(ids);
                                 upSql.Append(")");
                                 int result = db.update(upSql.ToString());
@@ -902,6 +914,8 @@ namespace PosCommons.SyncData
                                         ids.Append(", '" + escapeSql(id) + "'");
                                     else ids.Append("'" + escapeSql(id) + "'");
                                 }
+                                if (ids.Length == 0)
+                                    continue;
                                 upSql.Append(ids);
                                 upSql.Append(")");
                                 int result = db.update(upSql.ToString());
@@ -931,6 +945,8 @@ namespace PosCommons.SyncData
                                         ids.Append(", '" + escapeSql(id) + "'");
                                     else ids.Append("'" + escapeSql(id) + "'");
                                 }
+                                if (ids.Length == 0)
+                                    continue;
                                 upSql.Append(ids);
                                 upSql.Append(")");
                                 int result = db.update(upSql.ToString());
@@ -1033,6 +1049,8 @@ namespace PosCommons.SyncData
                                         ids.Append(", '" + escapeSql(id) + "'");
                                     else ids.Append("'" + escapeSql(id) + "'");
                                 }
+                                if (ids.Length == 0)
+                                    continue;
                                 upSql.Append(ids);
                                 upSql.Append(")");
                                 int result = db.update(upSql.ToString());
@@ -1131,6 +1149,8 @@ namespace PosCommons.SyncData
                                         ids.Append(", '" + escapeSql(id) + "'");
                                     else ids.Append("'" + escapeSql(id) + "'");
                                 }
+                                if (ids.Length == 0)
+                                    continue;
                                 upSql.Append(ids);
                                 upSql.Append(")");
                                 int result = db.update(upSql.ToString());
@@ -1159,6 +1179,8 @@ namespace PosCommons.SyncData
                                         ids.Append(", '" + escapeSql(id) + "'");
                                     else ids.Append("'" + escapeSql(id) + "'");
                                 }
+                                if (ids.Length == 0)
+                                    continue;
                                 upSql.Append(ids);
                                 upSql.Append(")");
                                 int result = db.update(upSql.ToString());

@@ -5,7 +5,7 @@ using PosCommons.Model.Temp;
 using PosCommons.Database.DAL;
 using PosCommons.Model.ReturnModel;
 using PosCommons.Model.ProductModel;
-using PosCommons.UI.GetWeightWin;
+using static PosCommons.UI.GetWeightWin;
 using System;
 using System.Windows.Forms;
 using Newtonsoft.Json;
@@ -15,7 +15,6 @@ using PosCommons.Model.ReceiveModel;
 using Stocktaking;
 
 using NLog;
-using PosCommons.Model.Temp.OrderHeader;
 using System.Data.SqlClient;
 
 namespace PosCommons.Database.BLL

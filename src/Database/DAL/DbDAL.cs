@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Text;
 using NLog;
 using PosCommons.Model;
 using PosCommons.Model.ProductModel;
