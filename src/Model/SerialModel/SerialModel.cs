@@ -120,8 +120,9 @@ namespace PosCommons.Model.SerialModel
             // 9600 baud with one stop bit; the machine's serial settings must match.
             ComDevice.BaudRate = 9600;
             ComDevice.StopBits = StopBits.One;
-            // A threshold of 1 raises DataReceived for every byte that arrives.
-            ComDevice.ReceivedBytesThreshold = 1;
+            // A threshold of 1 raises DataReceived for every byte that arrives. 1 is also the
+            // default, and Mono does not implement this setter, so there the default stays.
+            try { ComDevice.ReceivedBytesThreshold = 1; } catch (NotImplementedException) { }
             try
             {
                 ComDevice.PortName = PortName;
