@@ -404,6 +404,8 @@ namespace PosCommons.UI
             InitializeComponent();
             getPosLanguage();
             saleStatus = sastatus;
+            this.productId = productId;
+            storeId = Model.UserModel.UserLoginModel.PRODUCT_STORE_ID;
             // Store-level peeling setting is read first; if the lookup fails or returns flag "F"
             // the dialog shows an error and skips loading presets and product info, so the form
             // opens unfilled.
@@ -415,6 +417,7 @@ namespace PosCommons.UI
             }
             else
             {
+                isPeel = isPeeling == "Y";
                 WaimaiChoose(productId);
                 // The label text for the leave-out group depends on the configured flCode.
                 if (SystemCommon.flCode == "15")
@@ -493,7 +496,7 @@ namespace PosCommons.UI
                         {
                             pz04.Location = new Point(226, 8);
                         }
-                        else if ((protare.quantity2 == null || protare.quantity2 == "") && (protare.quantity3 != null || protare.quantity3 != ""))
+                        else if ((protare.quantity2 == null || protare.quantity2 == "") && (protare.quantity3 != null && protare.quantity3 != ""))
                         {
                             pz04.Location = new Point(291, 8);
                         }

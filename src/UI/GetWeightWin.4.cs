@@ -808,6 +808,9 @@ namespace PosCommons.UI
             try
             {
                 string malingAmount = "0.00";
+                // Callers pass Math.Round(x, 2).ToString(), which drops trailing zeros ("15" for
+                // 15.00), so the amount is brought to two decimals first.
+                amount = Convert.ToDecimal(amount).ToString("F2");
                 // Way "10" truncates to malingDigits decimals by cutting the string. For "12.34":
                 // 1 digit gives "12.3"; 0 digits gives "12." plus "00", that is "12.00".
                 if (malingWay == "10")

@@ -124,10 +124,11 @@ int set_tare_bykey_stdcall(unsigned char *buf)
 {
     double gross;
     int stable, r = scale_input(&gross, &stable);
-    (void)buf;
     if (r) return r == -2 ? 3 : 2;
     if (!stable) return 1;
     tare = gross - zero;
+    /* the tare set, as text, for the caller to show */
+    if (buf) snprintf((char *)buf, 32, "%.3f", tare);
     return OK;
 }
 
