@@ -18,11 +18,12 @@ namespace PosCommons.Print
     {
         /// <summary>
         /// The method parameters named sumMoney, subtractMoney and receivedMoney hide these fields,
-        /// so the method never reads or writes them.
+        /// so the method never reads or writes them. sumMoney (total) and receivedMoney (amount
+        /// received) are receipt inputs the calling program sets before printTicket/SaleOrderPrint.
         /// </summary>
-        private static string sumMoney = "";
+        public static string sumMoney = "";
         private static string subtractMoney = "";
-        private static string receivedMoney = "";
+        public static string receivedMoney = "";
         private static Logger logger = PosLog.getLogger("PrintTicket");
 
         /// <summary>

@@ -268,7 +268,9 @@ namespace PosCommons.Print
                 //先删除已有的二维码图片（防止因为订单号一致导致新生成的图片不被加载
                 delBitmap();
 
-                string imgPath2 = Application.StartupPath + "\\" + orderId + ".bmp";
+                // Combined with the platform separator: the image is saved and read by GDI+, which
+                // does not map a backslash on Mono.
+                string imgPath2 = Path.Combine(Application.StartupPath, orderId + ".bmp");
                 ThoughtWorks.QRCode.Codec.QRCodeEncoder qrCodeEncoder = new ThoughtWorks.QRCode.Codec.QRCodeEncoder();
                 qrCodeEncoder.QRCodeEncodeMode = ThoughtWorks.QRCode.Codec.QRCodeEncoder.ENCODE_MODE.BYTE;
                 // Scale 4 keeps the module size small. Version 0 lets the encoder choose the

@@ -51,8 +51,8 @@ namespace PosCommons.Print
                 StringBuilder salePrintMsg = new StringBuilder();
 
                 salePrintMsg.Append("  " + productStoreName + "\r\n");
-                // A pickup number is printed unless tbPrintName is "不打印" or "1".
-                if (tbPrintName != "不打印" && tbPrintName != "1") salePrintMsg.Append(language == "2" ? ("  Pickup number:" + serialNo.ToString() + "\r\n") : ("  取餐号:" + serialNo.ToString() + "\r\n"));
+                // A pickup number is printed unless isPrintParameter.tbPrintName is "不打印" or "1".
+                if (isPrintParameter.tbPrintName != "不打印" && isPrintParameter.tbPrintName != "1") salePrintMsg.Append(language == "2" ? ("  Pickup number:" + serialNo.ToString() + "\r\n") : ("  取餐号:" + serialNo.ToString() + "\r\n"));
 
                 salePrintMsg.Append(language == "2" ? ("  Service:" + cashierId + "          Pos:" + scaleId + "\r\n") : ("  收银员:" + cashierId + "          秤号:" + scaleId + "\r\n"));
                 salePrintMsg.Append(language == "2" ? ("  Order No:" + serialNum + "\r\n") : ("  流水编号:" + serialNum + "\r\n"));

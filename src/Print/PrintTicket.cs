@@ -82,7 +82,7 @@ namespace PosCommons.Print
                 sb.Append("  " + productStoreName + "\r\n");
 
                 //取得取餐号
-                if (tbPrintName != "不打印" && tbPrintName != "1")
+                if (isPrintParameter.tbPrintName != "不打印" && isPrintParameter.tbPrintName != "1")
                 {
                     if (language == "2")
                     {
