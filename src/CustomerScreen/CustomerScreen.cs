@@ -30,9 +30,16 @@ namespace PosCommons.CustomerScreen
             return screen;
         }
 
-        public CustomerScreen()
+        public CustomerScreen() : this("顾客显示", new[] { "商品：", "单价(元)：", "重量(kg)：", "皮重(kg)：", "应收(元)：", "金额(元)：" })
         {
-            Text = "顾客显示";
+        }
+
+        /// <summary>
+        /// 副屏窗口，captions 为六行的标题(商品、单价、重量、皮重、应收、金额)
+        /// </summary>
+        protected CustomerScreen(string title, string[] captions)
+        {
+            Text = title;
             BackColor = Color.White;
             FormBorderStyle = FormBorderStyle.None;
             StartPosition = FormStartPosition.Manual;
@@ -44,7 +51,6 @@ namespace PosCommons.CustomerScreen
             tareCount = value(3, "0.000");
             label10 = value(4, "0.00");
             amount = value(5, "0.00");
-            string[] captions = { "商品：", "单价(元)：", "重量(kg)：", "皮重(kg)：", "应收(元)：", "金额(元)：" };
             for (int i = 0; i < captions.Length; i++)
             {
                 Controls.Add(new Label { Text = captions[i], Location = new Point(40, 40 + i * 90), Size = new Size(260, 60), Font = new Font("Microsoft YaHei", 24F), TextAlign = ContentAlignment.MiddleRight });

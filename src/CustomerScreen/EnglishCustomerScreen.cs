@@ -1,61 +1,24 @@
-using System.Drawing;
-using System.Windows.Forms;
-
 namespace PosCommons.CustomerScreen
 {
     /// <summary>
     /// Customer screen (English): the weighing dialog mirrors product, unit price, weight, tare and amount here
     /// </summary>
-    public class EnglishCustomerScreen : Form
+    public class EnglishCustomerScreen : CustomerScreen
     {
         private static EnglishCustomerScreen screen;
 
-        public Label proName;
-        public Label unitPrice;
-        public Label proWeight;
-        public Label tareCount;
-        public Label amount;
         /// <summary>
-        /// Amount due (cleared to 0.00 when a weighing is cancelled)
+        /// The one English customer screen; a new one is made after it was closed (disposed)
         /// </summary>
-        public Label label10;
-
-        /// <summary>
-        /// 唯一的副屏窗口；关闭(释放)后再取时重新建一个
-        /// </summary>
-        public static EnglishCustomerScreen getInstance()
+        public static new EnglishCustomerScreen getInstance()
         {
             if (screen == null || screen.IsDisposed)
                 screen = new EnglishCustomerScreen();
             return screen;
         }
 
-        public EnglishCustomerScreen()
+        public EnglishCustomerScreen() : base("Customer display", new[] { "Product:", "Unit price:", "Weight (kg):", "Tare (kg):", "Amount due:", "Amount:" })
         {
-            Text = "Customer display";
-            BackColor = Color.White;
-            FormBorderStyle = FormBorderStyle.None;
-            StartPosition = FormStartPosition.Manual;
-            ClientSize = new Size(800, 600);
-            ShowInTaskbar = false;
-            proName = value(0, "");
-            unitPrice = value(1, "0.00");
-            proWeight = value(2, "0.000");
-            tareCount = value(3, "0.000");
-            label10 = value(4, "0.00");
-            amount = value(5, "0.00");
-            string[] captions = { "Product:", "Unit price:", "Weight (kg):", "Tare (kg):", "Amount due:", "Amount:" };
-            for (int i = 0; i < captions.Length; i++)
-            {
-                Controls.Add(new Label { Text = captions[i], Location = new Point(40, 40 + i * 90), Size = new Size(260, 60), Font = new Font("Microsoft YaHei", 24F), TextAlign = ContentAlignment.MiddleRight });
-            }
-        }
-
-        private Label value(int row, string text)
-        {
-            Label l = new Label { Text = text, Location = new Point(320, 40 + row * 90), Size = new Size(440, 60), Font = new Font("Microsoft YaHei", 28F, FontStyle.Bold), ForeColor = Color.DarkRed, TextAlign = ContentAlignment.MiddleLeft };
-            Controls.Add(l);
-            return l;
         }
     }
 }

@@ -21,22 +21,7 @@
 
 static double tare, zero;    /* kg */
 
-/* Scale input: returns 0 ok, -2 over, -1 under; sets *gross and *stable. */
-static int scale_input(double *gross, int *stable)
-{
-    const char *path = getenv("POS_SCALE_INPUT");
-    char line[128] = "";
-    FILE *f = path && *path ? fopen(path, "r") : NULL;
-    *gross = 0; *stable = 1;
-    if (!f) return 0;
-    if (!fgets(line, sizeof line, f)) line[0] = 0;
-    fclose(f);
-    if (strstr(line, "over")) return -2;
-    if (strstr(line, "under")) return -1;
-    *gross = atof(line);
-    if (strstr(line, "unstable")) *stable = 0;
-    return 0;
-}
+#include "scale_input.h"
 
 /* One reading: r as scale_input, net weight, stable, at zero */
 static int reading(double *net, int *stable, int *at_zero)
