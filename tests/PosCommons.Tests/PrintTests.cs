@@ -21,7 +21,7 @@ namespace PosCommons.Tests
     public class PrintTests
     {
         // A fresh database with the store's print texts, and an empty print-out file.
-        private sealed class PrintSetup : IDisposable
+        internal sealed class PrintSetup : IDisposable
         {
             private readonly TempDb db = new TempDb();
             public readonly string Out;
@@ -44,7 +44,7 @@ namespace PosCommons.Tests
             public void Dispose() => db.Dispose();
         }
 
-        private static void SetSale()
+        internal static void SetSale()
         {
             PrintTicket.storeId = "S1";
             PrintTicket.productStoreName = "紫燕春熙店";
