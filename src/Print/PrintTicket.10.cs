@@ -949,7 +949,7 @@ namespace PosCommons.Print
                                     // index past it, so the same star is not matched again. The
                                     // stars are then removed, so each '*' in the stored text marks
                                     // a line end.
-                                    sb.Insert(i = i + 1, System.Environment.NewLine);  //插入换行符
+                                    sb.Insert(i = i + 1, "\r\n");  //插入换行符
                                 }
                             }
                             printAdMessage1 = sb.ToString();
@@ -1049,7 +1049,7 @@ namespace PosCommons.Print
                         {
                             if (sb[i] == '*')
                             {
-                                sb.Insert(i = i + 1, System.Environment.NewLine);  //插入换行符
+                                sb.Insert(i = i + 1, "\r\n");  //插入换行符
                             }
                         }
                         printAdMessage = sb.ToString();

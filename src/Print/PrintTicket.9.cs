@@ -863,7 +863,7 @@ namespace PosCommons.Print
                                 // the inserted break, so each '*' gains exactly one new line after
                                 // it. Without the assignment the same '*' would be found again and
                                 // the loop would never end.
-                                printAdvert2Message.Insert(i = i + 1, Environment.NewLine);
+                                printAdvert2Message.Insert(i = i + 1, "\r\n");
                             }
                         }
 
@@ -942,7 +942,7 @@ namespace PosCommons.Print
                                 // Same step as the other advert block: assigning i at the insert
                                 // point moves past the new line, so every '*' produces one break
                                 // and the scan still ends.
-                                printAdvertMessage.Insert(i = i + 1, Environment.NewLine);
+                                printAdvertMessage.Insert(i = i + 1, "\r\n");
                             }
                         }
 

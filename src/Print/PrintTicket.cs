@@ -885,7 +885,7 @@ namespace PosCommons.Print
                             {
                                 // i is advanced before the insert, so the loop steps past the
                                 // inserted line break and does not scan it again.
-                                builder.Insert(++i, Environment.NewLine);
+                                builder.Insert(++i, "\r\n");
                             }
                         }
                         printAdMessage1 = builder.ToString();
@@ -1164,7 +1164,7 @@ namespace PosCommons.Print
                         {
                             if (builder[i] == '*')
                             {
-                                builder.Insert(++i, Environment.NewLine);
+                                builder.Insert(++i, "\r\n");
                             }
                         }
                         printAdMessage = builder.ToString();

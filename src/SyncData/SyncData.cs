@@ -1964,7 +1964,7 @@ namespace PosCommons.SyncData
                                     info.MENU_METHOD = dr["menuMethod"].ToString();
                                     info.MENU_NAME = dr["menuName"].ToString();
                                     info.MENU_PIC = dr["menuPic"].ToString();
-                                    info.MENU_SHORTCUTS = dr["menuId"].ToString();
+                                    info.MENU_SHORTCUTS = dr["menuShortcuts"].ToString();
                                     info.MENU_SORT = Convert.ToInt32(dr["menuSort"]);
                                     info.PARENT_MENU_ID = dr["parentMenuId"].ToString();
                                     #region 设置时间
@@ -2277,7 +2277,7 @@ namespace PosCommons.SyncData
                                     // keep that exact casing.
                                     info.AMOUNT = Convert.ToDecimal(dr["aMOUNT"].ToString());
                                     info.DOC_ID = dr["dOC_ID"].ToString();
-                                    info.DOC_STATUS = dr["dOC_ID"].ToString();
+                                    info.DOC_STATUS = dr["dOC_STATUS"].ToString();
                                     info.IS_SYNC = dr["iS_SYNC"].ToString();
                                     info.MOVEMENT_TYPE_ID = dr["mOVEMENT_TYPE_ID"].ToString();
                                     info.PRINT_NUM = Convert.ToDecimal(dr["pRINT_NUM"].ToString());

@@ -123,20 +123,25 @@ namespace PosCommons.Tests
             }
         }
 
-        private static DataSet Products(decimal price)
+        private static DataSet Download(string table, string columns, params object[][] rows)
         {
-            var t = new DataTable("PRODUCT");
-            foreach (var c in new[] { "productId", "productBarCode", "isOverSale", "productName", "productTypeId", "requireInventory", "productPrice", "saleUnit", "createdStamp", "lastUpdatedStamp" })
+            var t = new DataTable(table);
+            foreach (var c in columns.Split(' '))
                 t.Columns.Add(c);
-            t.Rows.Add("P1", "691", "N", "鸭脖", "FINISHED_GOOD", "Y", price.ToString(), "KG", "0", "1000");
-            t.Rows.Add("P2", "692", "N", "鸡爪", "FINISHED_GOOD", "Y", "20", "KG", "0", "1000");
+            foreach (var r in rows)
+                t.Rows.Add(r);
             var ds = new DataSet();
             ds.Tables.Add(t);
             return ds;
         }
 
+        private static DataSet Products(decimal price) =>
+            Download("PRODUCT", "productId productBarCode isOverSale productName productTypeId requireInventory productPrice saleUnit createdStamp lastUpdatedStamp",
+                new object[] { "P1", "691", "N", "鸭脖", "FINISHED_GOOD", "Y", price.ToString(), "KG", "0", "1000" },
+                new object[] { "P2", "692", "N", "鸡爪", "FINISHED_GOOD", "Y", "20", "KG", "0", "1000" });
+
         [Fact]
-        public void DownloadedProductsAreInsertedThenUpdated()
+        public void DownloadedRowsAreInsertedThenUpdatedEachColumnFromItsOwn()
         {
             using (new TempDb())
             {
@@ -146,6 +151,12 @@ namespace PosCommons.Tests
                 DbBLL.getProductById("P1", ref list);
                 Assert.Equal(12.5m, Assert.Single(list).salePrice);
                 Assert.Equal(2, Count("SELECT COUNT(*) FROM PRODUCT"));
+                Assert.Equal("S", Sync.insertMenuData(Download("MENU_POS", "menuId menuClass menuDll menuLevel menuMethod menuName menuPic menuShortcuts menuSort parentMenuId createdStamp lastUpdatedStamp",
+                    new object[] { "M1", "Sale", "Pos.dll", "1", "Open", "销售", "", "F2", "1", "", "0", "1000" })).flag);
+                Assert.Equal("F2", new DataBase().GetDataRow("SELECT MENU_SHORTCUTS FROM MENU_POS WHERE MENU_ID = 'M1'")[0]);
+                Assert.Equal("S", Sync.insertDeliCommData(Download("DELIVERY_COMMAND_HEADER", "aMOUNT dOC_ID dOC_STATUS iS_SYNC mOVEMENT_TYPE_ID pRINT_NUM pRODUCT_STORE_ID pRODUCT_STORE_ID_TO sTATUS uPDATE_USER_ID cREATED_STAMP uPDATED_STAMP",
+                    new object[] { "12", "DC1", "2", "0", "OUT", "0", "S1", "S2", "A", "U1", "0", "1000" })).flag);
+                Assert.Equal("2", new DataBase().GetDataRow("SELECT DOC_STATUS FROM DELIVERY_COMMAND_HEADER WHERE DOC_ID = 'DC1'")[0]);
             }
         }
     }

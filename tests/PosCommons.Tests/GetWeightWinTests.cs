@@ -3,12 +3,16 @@ using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using NLog;
+using NLog.Config;
+using NLog.Targets;
 using PosCommons.CommonMethod;
 using PosCommons.Database;
 using PosCommons.Model.SerialModel;
@@ -201,6 +205,23 @@ namespace PosCommons.Tests
                 finally
                 {
                     listener.Close();
+                }
+                // With the capture service down the dialog still closes, the weighing is logged and
+                // the failure is logged in place of an answer.
+                var memory = new MemoryTarget { Layout = "${message}" };
+                var config = new LoggingConfiguration();
+                config.AddRuleForAllLevels(memory);
+                LogManager.Configuration = config;
+                try
+                {
+                    using (var w = new GetWeightWin("P1", "1"))
+                        Assert.Equal(DialogResult.Cancel, Run(w, (() => w.label4.Text == "1.250", () => w.cancelBtn.PerformClick())));
+                    Assert.Equal(2L, new DataBase().GetDataRow("SELECT COUNT(*) FROM STORE_SALE_OPR_LOG")[0]);
+                    Assert.True(SpinWait.SpinUntil(() => memory.Logs.Any(l => l.StartsWith("抓拍返回结果：")), 10000));
+                }
+                finally
+                {
+                    LogManager.Configuration = null;
                 }
             }
         }

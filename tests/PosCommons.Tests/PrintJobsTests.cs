@@ -24,7 +24,7 @@ namespace PosCommons.Tests
                     new StocktakingItem { commodityCode = "10001", commodityName = "夫妻肺片", piecemeal = 12.5m, firmOfferMoney = 750m },
                     new StocktakingItem { commodityCode = "10002", commodityName = "卤鸭脖", piecemeal = 3m, firmOfferMoney = null },
                 };
-                PrintTicket.NewStocktakingPrint("紫燕春熙店", "cashier7", stock, "ST0042", "2026-12-13", "S1", "2026-12-12");
+                PrintTicket.NewStocktakingPrint("春熙路店", "cashier7", stock, "ST0042", "2026-12-13", "S1", "2026-12-12");
                 string p = s.Printed;
                 Assert.Contains("盘点数据", p);
                 Assert.Contains("    夫妻肺片\r\n    10001       12.500    750.00\r\n", p);
@@ -34,7 +34,7 @@ namespace PosCommons.Tests
                 Assert.Contains("流水编号:ST0042", p);
                 Assert.Contains("业务日期:2026-12-12", p);
 
-                Assert.Contains("    10001       12.500    750.00\r\n", PrintTicket.StocktakingPrintTemp("紫燕春熙店", "cashier7", stock, "ST0042", "2026-12-13"));
+                Assert.Contains("    10001       12.500    750.00\r\n", PrintTicket.StocktakingPrintTemp("春熙路店", "cashier7", stock, "ST0042", "2026-12-13"));
             }
         }
 
@@ -48,8 +48,8 @@ namespace PosCommons.Tests
                     new SalesVolume { productName = "夫妻肺片", unit = "千克", quality = "1.250", amount = "75.00" },
                     new SalesVolume { productName = "卤鸭脖", unit = "千克", quality = "0.500", amount = "30.00" },
                 };
-                string text = PrintTicket.SalesVolumePrintTemp("紫燕春熙店", "cashier7", rows, "1.750", "105.00");
-                Assert.Contains("门店名称：紫燕春熙店", text);
+                string text = PrintTicket.SalesVolumePrintTemp("春熙路店", "cashier7", rows, "1.750", "105.00");
+                Assert.Contains("门店名称：春熙路店", text);
                 Assert.Contains("夫妻肺片", text);
                 Assert.Contains("1.250 75.00\r\n", text);
                 Assert.Contains("卤鸭脖", text);

@@ -32,10 +32,10 @@ namespace PosCommons.Tests
                 Environment.SetEnvironmentVariable("POS_PRINT_OUT", Out);
                 UserLoginModel.PRODUCT_STORE_ID = "S1";
                 UserLoginModel.USER_LOGIN_ID = "cashier7";
-                UserLoginModel.STORE_NAME = "紫燕春熙店";
+                UserLoginModel.STORE_NAME = "春熙路店";
                 var dataBase = new DataBase();
                 dataBase.updateData("INSERT INTO PRINT_MESSAGE(PRODUCT_STORE_ID,TITLE,MESSAGE,MESSAGE1) VALUES (@s,@t,@m,@m1)",
-                    new[] { new SqlParameter("@s", "S1"), new SqlParameter("@t", "欢迎光临"), new SqlParameter("@m", "谢谢惠顾"), new SqlParameter("@m1", "") });
+                    new[] { new SqlParameter("@s", "S1"), new SqlParameter("@t", "欢迎光临"), new SqlParameter("@m", "*凉菜请冷藏*当日食用"), new SqlParameter("@m1", "*扫码关注有礼") });
                 dataBase.updateData("INSERT INTO SYSTEM_INFO_CSALE(PRODUCT_STORE_ID,LANGUAGE) VALUES (@s,'1')", new[] { new SqlParameter("@s", "S1") });
             }
 
@@ -47,7 +47,7 @@ namespace PosCommons.Tests
         internal static void SetSale()
         {
             PrintTicket.storeId = "S1";
-            PrintTicket.productStoreName = "紫燕春熙店";
+            PrintTicket.productStoreName = "春熙路店";
             PrintTicket.serialNum = "SA0001";
             PrintTicket.serialNo = 12;
             PrintTicket.scaleId = "07";
@@ -77,7 +77,7 @@ namespace PosCommons.Tests
                 PrintTicket.printTicket();
                 string p = s.Printed;
                 Assert.Contains("欢迎光临", p);
-                Assert.Contains("紫燕春熙店", p);
+                Assert.Contains("春熙路店", p);
                 Assert.Contains("夫妻肺片", p);
                 Assert.Contains("卤鸭脖", p);
                 Assert.Contains("0.512", p);
@@ -89,6 +89,12 @@ namespace PosCommons.Tests
                 Assert.Contains("微信", p);
                 Assert.Contains("WX123", p);
                 Assert.Contains("取餐号:12", p);
+                // '*' in the store's advert texts starts a new line; each line prints whole
+                foreach (string text in new[] { p, PrintTicket.SaleOrderPrint(), PrintTicket.NewSaleOrderPrint() })
+                {
+                    Assert.Contains("\r\n  凉菜请冷藏\r\n  当日食用\r\n", text);
+                    Assert.Contains("\r\n  扫码关注有礼\r\n", text);
+                }
                 Assert.Contains("SA0001", new DataBase().GetDataRow("SELECT REMARK, OPERAT FROM SALE_POS_LOG")["OPERAT"].ToString());
             }
         }
@@ -111,18 +117,18 @@ namespace PosCommons.Tests
                     new CheckoutItem { paymentMethod = "现金", totalNum = 3, totalMoney = 120.50m },
                     new CheckoutItem { paymentMethod = "微信", totalNum = 2, totalMoney = 79.50m },
                 };
-                string text = PrintTicket.BillPrintTemp("S1", "cashier7", bill, "200.00", "", "", "紫燕春熙店", 'Y', "200.00", "5", "2026-12-13");
-                Assert.Contains("门店名称：紫燕春熙店", text);
+                string text = PrintTicket.BillPrintTemp("S1", "cashier7", bill, "200.00", "", "", "春熙路店", 'Y', "200.00", "5", "2026-12-13");
+                Assert.Contains("门店名称：春熙路店", text);
                 Assert.Contains("120.50", text);
                 Assert.Contains("79.50", text);
                 Assert.Contains("200.00", text);
-                Assert.DoesNotContain("120.50", PrintTicket.BillPrintTemp("S1", "cashier7", bill, "200.00", "", "", "紫燕春熙店", 'N', "200.00", "5", "2026-12-13"));
+                Assert.DoesNotContain("120.50", PrintTicket.BillPrintTemp("S1", "cashier7", bill, "200.00", "", "", "春熙路店", 'N', "200.00", "5", "2026-12-13"));
             }
         }
 
         private static Dictionary<string, object> OrderRow() => new Dictionary<string, object>
         {
-            { "PLATFORM", "美团外卖" }, { "PLAT_ORDER_ID", "MT778899" }, { "POI_NAME", "紫燕春熙店" }, { "ORDER_INDEX", "15" },
+            { "PLATFORM", "美团外卖" }, { "PLAT_ORDER_ID", "MT778899" }, { "POI_NAME", "春熙路店" }, { "ORDER_INDEX", "15" },
             { "EXPECT_SEND_TIME", "2026-12-13 12:30" }, { "ORDER_START_TIME", "2026-12-13 12:00" }, { "ORDER_BUYER_REMARK", "少辣" },
             { "IS_FAVORITE", "" }, { "BUYER_FULL_NAME", "张三" }, { "BUYER_MOBILE", "13800000000" }, { "BUYER_TELEPHONE", "" },
             { "PROVINCE", "四川" }, { "CITY", "成都" }, { "DISTRICT", "锦江" }, { "BUYER_FULL_ADDRESS", "春熙路1号" },
@@ -155,7 +161,7 @@ namespace PosCommons.Tests
                 File.Delete(s.Out);
                 string msg = Newtonsoft.Json.JsonConvert.SerializeObject(new Dictionary<string, object>
                 {
-                    { "header", new[] { new Dictionary<string, object> { { "platform", "eleme" }, { "platOrderId", "EL42" }, { "poiName", "紫燕春熙店" },
+                    { "header", new[] { new Dictionary<string, object> { { "platform", "eleme" }, { "platOrderId", "EL42" }, { "poiName", "春熙路店" },
                         { "orderIndex", "8" }, { "expectSendTime", "" }, { "orderStartTime", "2026-12-13 12:00" }, { "orderPreDeliveryTime", "" },
                         { "orderPayType", "2" }, { "orderAgingType", "" }, { "orderInvoiceTitle", "" }, { "orderInvoiceContent", "" }, { "tableName", "" },
                         { "isPhf", "" }, { "orderFreightMoney", "0" }, { "packagingMoney", "0" }, { "orderBuyerPayableMoney", "21.00" }, { "orderOriginPrice", "21.00" } } } },
