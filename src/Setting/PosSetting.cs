@@ -9,11 +9,6 @@ namespace PosCommons.Setting
     {
         private static readonly PosSetting instance = new PosSetting();
 
-        /// <summary>
-        /// 配置文件，相对于当前工作目录
-        /// </summary>
-        private const string iniFilePath = @".\pos.ini";
-
         public static PosSetting getInstance()
         {
             return instance;
@@ -24,7 +19,7 @@ namespace PosCommons.Setting
         /// </summary>
         public string getValue(string key)
         {
-            return PosCommons.OperateIniFile.OperateIniFile.ReadIniData("Setting", key, "", iniFilePath);
+            return PosCommons.Module.UtilCommons.iniReadValue("Setting", key);
         }
     }
 
