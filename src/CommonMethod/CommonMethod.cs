@@ -123,7 +123,7 @@ namespace PosCommons.CommonMethod
             catch (Exception e)
             {
                 // Native call failures, such as a missing DLL, reach the caller here. ClearScale
-                // and ZeroScale below discard them instead.
+                // and ZeroScale below report them through promptInfo instead.
                 throw e;
             }
         }
@@ -181,9 +181,10 @@ namespace PosCommons.CommonMethod
             }
             catch (System.Exception e)
             {
-                // Exceptions from the native call are dropped here, so promptInfo keeps its prior
-                // value on failure.
+                // Exceptions from the native call are not rethrown here; promptInfo is set to the
+                // failure message instead.
                 e.Message.ToString();
+                promptInfo = "清皮失败";
             }
         }
 
@@ -232,8 +233,9 @@ namespace PosCommons.CommonMethod
             }
             catch (System.Exception e)
             {
-                // As in ClearScale, exceptions are dropped and promptInfo keeps its prior value.
+                // As in ClearScale, exceptions are not rethrown and promptInfo is set to the failure message.
                 e.Message.ToString();
+                promptInfo = "清零失败";
             }
         }
     }
@@ -385,12 +387,12 @@ namespace PosCommons.CommonMethod
                 }
 
                 // When status is false, the stability wait is skipped and the tare is sent
-                // straight away. The method then returns true whatever TareScale reports.
+                // straight away. The method then returns whether TareScale reports success.
                 if (!status)
                 {
                     enumTareResult result = m_Client.Terminal.CurrentScale.TareScale(currentWeight);
-                    // Every enumTareResult value falls into the same empty branch. The result
-                    // never reaches the caller, and true is returned after the switch.
+                    // Every enumTareResult value falls into the same empty branch. Only
+                    // succeeded is returned to the caller as true after the switch.
                     switch (result)
                     {
                         case enumTareResult.succeeded:
@@ -402,7 +404,7 @@ namespace PosCommons.CommonMethod
                         case enumTareResult.unknow:
                             break;
                     }
-                    return true;
+                    return result == enumTareResult.succeeded;
                 }
 
 
@@ -430,7 +432,7 @@ namespace PosCommons.CommonMethod
                             break;
                     }
 
-                    return true;
+                    return result == enumTareResult.succeeded;
                 }
             }
             catch (System.Exception ex)
@@ -499,7 +501,7 @@ namespace PosCommons.CommonMethod
                         case enumTareResult.unknow:
                             break;
                     }
-                    return true;
+                    return result == enumTareResult.succeeded;
                 }
 
 
@@ -523,7 +525,7 @@ namespace PosCommons.CommonMethod
                             break;
                     }
 
-                    return true;
+                    return result == enumTareResult.succeeded;
                 }
             }
             catch (System.Exception ex)
