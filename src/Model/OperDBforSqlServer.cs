@@ -30,7 +30,7 @@ namespace PosCommons.Model
         {
             // Starts the service without waiting for it. A later Open may run before the service
             // is up and throw.
-            ProcessStartInfo info = new ProcessStartInfo("net.exe", "net start mssqlserver");
+            ProcessStartInfo info = new ProcessStartInfo("net.exe", "start mssqlserver");
             info.CreateNoWindow = true;
             info.WindowStyle = ProcessWindowStyle.Hidden;
             var pro = Process.Start(info);
@@ -41,7 +41,7 @@ namespace PosCommons.Model
         /// </summary>
         private static void EndSqlServer()
         {
-            ProcessStartInfo info = new ProcessStartInfo("net.exe", "net stop mssqlserver");
+            ProcessStartInfo info = new ProcessStartInfo("net.exe", "stop mssqlserver");
             info.CreateNoWindow = true;
             info.WindowStyle = ProcessWindowStyle.Hidden;
             var pro = Process.Start(info);
@@ -107,34 +107,40 @@ namespace PosCommons.Model
 
               // EMERGENCY, then SINGLE_USER, is needed before a repair. CHECKDB repair options
               // require single-user mode.
-              string SqlStrA = "ALTER DATABASE ZyPos SET EMERGENCY";
+              string dbIdent = "[" + DbName.Replace("]", "]]") + "]";
+              string SqlStrA = "ALTER DATABASE " + dbIdent + " SET EMERGENCY";
 
               SqlCommand sqlCmdA = new SqlCommand(SqlStrA, sqlConn);
+              try
+              {
               sqlCmdA.ExecuteNonQuery();
 
-              string SqlStrB = "ALTER DATABASE ZyPos SET SINGLE_USER";
+              string SqlStrB = "ALTER DATABASE " + dbIdent + " SET SINGLE_USER";
 
               SqlCommand sqlCmdB = new SqlCommand(SqlStrB, sqlConn);
               sqlCmdB.ExecuteNonQuery();
 
               // REPAIR_ALLOW_DATA_LOSS may delete damaged data. REPAIR_REBUILD then runs as a
               // second pass.
-              string SqlStrC = "DBCC CHECKDB (ZyPos , REPAIR_ALLOW_DATA_LOSS)";
+              string SqlStrC = "DBCC CHECKDB (" + dbIdent + " , REPAIR_ALLOW_DATA_LOSS)";
 
               SqlCommand sqlCmdC = new SqlCommand(SqlStrC, sqlConn);
               sqlCmdC.ExecuteNonQuery();
 
-              string SqlStrD = "DBCC CHECKDB ('ZyPos',REPAIR_REBUILD)";
+              string SqlStrD = "DBCC CHECKDB (" + dbIdent + ",REPAIR_REBUILD)";
 
               SqlCommand sqlCmdD = new SqlCommand(SqlStrD, sqlConn);
               sqlCmdD.ExecuteNonQuery();
-
+              }
+              finally
+              {
               // Restore multi-user access before the service restart, so the database comes back
               // usable.
-              string SqlStrE = "ALTER DATABASE ZyPos SET MULTI_USER";
+              string SqlStrE = "ALTER DATABASE " + dbIdent + " SET MULTI_USER";
 
               SqlCommand sqlCmdE = new SqlCommand(SqlStrE, sqlConn);
               sqlCmdE.ExecuteNonQuery();
+              }
 
                 sqlConn.Close();
                 // Stop and start are both fire-and-forget. The start may run before the stop has
