@@ -63,8 +63,8 @@ namespace PosCommons.Model.Temp
             {
                 XmlNode xmlNode = base.SelectSingleNode(xPath);
                 xmlNode.InnerText = newStr;
-                // Saves to UpdateList.xml in the working directory, not to XmlFileName.
-                base.Save("UpdateList.xml");
+                // Saves back to XmlFileName, the file the document was loaded from.
+                base.Save(this.XmlFileName);
                 Flag = true;
             }
             catch (Exception)
