@@ -62,6 +62,7 @@ namespace PosCommons.Print
                         {
                             if (itemList[i].proTare != 0)
                             {
+                                tareReplenishments = "已去皮重(kg)" + itemList[i].proTare.ToString("F3");
                                 printJson.Append("{");                              
 								printJson.Append("\"productName\":\"" + itemList[i].productName + "\",\"code\":\"" + itemList[i].productId + "\"" +
 									",\"price\":\"" + itemList[i].unitPrice.ToString("F2") + "\",\"number\":\"" + itemList[i].saleNum.ToString("F3") + "\",\"amount\":\"" + Convert.ToDouble(itemList[i].realPay).ToString("F2") + 
@@ -225,7 +226,7 @@ namespace PosCommons.Print
 				string adtJson = "";
 				// A PRINT_NUM above 1 marks a reprint. The receipt then shows the total print
 				// count, e.g. 3 prints "合计打印3次".
-				if (drr != null && Convert.ToInt16(drr["PRINT_NUM"]) > 1)
+				if (drr != null && Convert.ToInt16("0" + drr["PRINT_NUM"]?.ToString()) > 1)
 				{
 					adtJson = "此小票为重打小票，合计打印" + drr["PRINT_NUM"].ToString() + "次";
 				}
@@ -233,7 +234,7 @@ namespace PosCommons.Print
 				string rePrintJson = "";
 				string adJson = "";
 				string adJson1 = "";
-				if (drr != null && Convert.ToInt16(drr["PRINT_NUM"]) > 1)
+				if (drr != null && Convert.ToInt16("0" + drr["PRINT_NUM"]?.ToString()) > 1)
 				{
 					rePrintJson = printKwJson + ",\"retype\":\"" + adtJson + "\",\"publicTitle1\":\"--------------------------------\"";
 				}
