@@ -401,7 +401,7 @@ namespace PosCommons.Print
                 }
 
                 //商品列表优惠
-                if (UtilValidate.isNotEmpty(itemInfoList))
+                if (UtilValidate.isNotEmpty(discountInfoList))
                 {
                     foreach (OnLineTakeOutOrderDiscountInfo od in discountInfoList)
                     {
