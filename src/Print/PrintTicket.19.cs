@@ -896,8 +896,8 @@ namespace PosCommons.Print
                     // 240 is the only status treated as success, both here and from BeginPrint.
                     int pageDrawStatus = PrintTextByPaperWidth(barCodeSb.ToString(), 40, 60);
                     // This waits up to 60 one-second tries for the shared printer flag. If it
-                    // stays busy the whole time, the receipt is dropped silently and nothing is
-                    // recorded.
+                    // stays busy the whole time, the receipt is not printed, an error is logged,
+                    // the user is told, and nothing is recorded.
                     for (int i = 0; i < 60; i++)
                     {
                         // The isPrint test and set are two separate steps with no lock, so they do
@@ -914,9 +914,8 @@ namespace PosCommons.Print
                                 if (printTicketStatus == 240)
                                 {
                                     // The flag is released before the second BeginPrint call and
-                                    // the recording. Every failure path returns without resetting
-                                    // it, and only the exception handlers and the timeout exit
-                                    // clear it.
+                                    // the recording. Every failure path also resets it before
+                                    // returning, and the exception handlers clear it too.
                                     isPrint = false;
                                     BeginPrint(8);
                                     // The Chinese platform names are mapped to the codes used when
@@ -952,13 +951,15 @@ namespace PosCommons.Print
                                 {
                                     logger.Error("PrintTicket printTakeOutDbTicket：打印状态为:" + printTicketStatus + "," + pageDrawStatus);
                                     // The dialog is shown while this method runs, so the calling
-                                    // thread waits until the user closes it.
+                                    // thread waits until the user closes it; the flag is released first.
+                                    isPrint = false;
                                     NewMessageDialog.showDialog("提示信息", "打印小票失败，请先检查是否正确安装打印机驱动，后退出程序，重新登录！");
                                     return;
                                 }
                             }
                             else
                             {
+                                isPrint = false;
                                 NewMessageDialog.showDialog("提示信息", "打印小票失败，请先检查是否正确安装打印机驱动，后退出程序，重新登录！");
                                 logger.Error("PrintTicket printTakeOutDbTicket 设置状态为:" + pageDrawStatus);
                                 return;
@@ -970,8 +971,9 @@ namespace PosCommons.Print
                         }
                     }
                     // This is reached only when the printer stayed busy for all 60 tries. The flag
-                    // is then forced free even though another thread holds it.
-                    isPrint = false;
+                    // is left to the thread that holds it.
+                    logger.Error("PrintTicket printTakeOutDbTicket：打印机忙，订单未打印:" + id);
+                    NewMessageDialog.showDialog("提示信息", "打印机忙，订单" + id + "小票未打印，请稍后重新打印！");
 
                 }
                 catch (Exception ex)
