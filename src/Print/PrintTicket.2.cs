@@ -62,6 +62,7 @@ namespace PosCommons.Print
         /// calls wait in the polling loop.
         /// </summary>
         private static bool isPrint;
+        private static readonly object printLock = new object();
 
 
         /// <summary>
@@ -477,14 +478,22 @@ namespace PosCommons.Print
                 int flag = PrintTicket.PrintTextByPaperWidth(endPart.ToString(), 40, 60);
                 
                 // Polls once per second for up to 60 seconds while another call holds isPrint. If
-                // the flag never clears, the loop ends without starting a print and line 464
-                // releases the flag.
+                // the flag never clears, the loop ends without starting a print and the flag is
+                // left to the call that holds it.
                 for (int i = 0; i < 60; i++)
                 {
                     //解决语音调用两个接受派送同方法导致打印两次问题
-                    if (!isPrint)
+                    bool acquired = false;
+                    lock (printLock)
                     {
-                        isPrint = true;
+                        if (!isPrint)
+                        {
+                            isPrint = true;
+                            acquired = true;
+                        }
+                    }
+                    if (acquired)
+                    {
                         // 240 is the only return code from PrintTextByPaperWidth that counts as
                         // success here. Any other value of the last text call aborts with a dialog
                         // and nothing is started.
@@ -505,6 +514,7 @@ namespace PosCommons.Print
                             }
                             else
                             {
+                                isPrint = false;
                                 logger.Error("PrintTicket printTakeOutDeliverTicket：打印状态为:" + printStatus.ToString() + "," + flag.ToString());
                                 NewMessageDialog.showDialog("提示信息", "打印小票失败，请先检查是否正确安装打印机驱动，后退出程序，重新登录！");
                                 return;
@@ -512,6 +522,7 @@ namespace PosCommons.Print
                         }
                         else
                         {
+                            isPrint = false;
                             NewMessageDialog.showDialog("提示信息", "打印小票失败，请先检查是否正确安装打印机驱动，后退出程序，重新登录！");
                             logger.Error("PrintTicket printTakeOutDeliverTicket 设置状态为:" + flag.ToString());
                             return;
@@ -522,7 +533,8 @@ namespace PosCommons.Print
                         System.Threading.Thread.Sleep(1000);
                     }
                 }
-                isPrint = false;
+                logger.Error("PrintTicket printTakeOutDeliverTicket：打印机忙，订单未打印:" + platformOrderId);
+                NewMessageDialog.showDialog("提示信息", "打印机忙，订单" + platformOrderId + "小票未打印，请稍后重新打印！");
 
                 #endregion
             }
