@@ -438,6 +438,7 @@ namespace PosCommons.Print {
                         if (storeName.Length % 10 > 0) {
                             storerows++;
                         }
+                        sbName.Clear();
                         for (int hh = 0; hh < storerows; hh++) {
                             sbName.Append("  " + new string(storeName.Skip(hh * 10).Take(10).ToArray()) + "\r\n");
                         }
@@ -641,8 +642,8 @@ namespace PosCommons.Print {
                 // Only 240 counts as success.
                 int dr = PrintTextByPaperWidth(tempCut.ToString(), 40, 60);
                 // The loop retries once per second, for up to 60 tries, while another print holds
-                // isPrint. If the flag is still held after that, the method falls through with no
-                // success or error message.
+                // isPrint. If the flag is still held after that, the order is not printed and an
+                // error is logged and shown.
                 for (int i = 0; i < 60; i++) {
                     if (!isPrint) {
                         // isPrint is set before BeginPrint so that concurrent callers wait in the
@@ -686,14 +687,16 @@ namespace PosCommons.Print {
                             } else {
                                 // When BeginPrint(0) fails, both codes are logged, the user is
                                 // told to check the printer driver, and the method returns with
-                                // isPrint still set.
+                                // isPrint cleared.
+                                isPrint = false;
                                 logger.Error("PrintTicket printTakeOutDbTicket：打印状态为:" + stateCode + "," + dr.ToString());
                                 NewMessageDialog.showDialog("提示信息", "打印小票失败，请先检查是否正确安装打印机驱动，后退出程序，重新登录！");
                                 return;
                             }
                         } else {
                             // When the final print call does not return 240, the same driver
-                            // message is shown and the method returns with isPrint still set.
+                            // message is shown and the method returns with isPrint cleared.
+                            isPrint = false;
                             NewMessageDialog.showDialog("提示信息", "打印小票失败，请先检查是否正确安装打印机驱动，后退出程序，重新登录！");
                             logger.Error("PrintTicket printTakeOutDbTicket 设置状态为:" + dr.ToString());
                             return;
@@ -702,9 +705,10 @@ namespace PosCommons.Print {
                         System.Threading.Thread.Sleep(1000);
                     }
                 }
-                // This is reached only after 60 waits with the flag held. Clearing it here lets
-                // the next print proceed.
-                isPrint = false;
+                // This is reached only after 60 waits with the flag held; the flag is left to the
+                // call that holds it.
+                logger.Error("PrintTicket printTakeOutDbTicket：打印机忙，订单未打印:" + orderNO);
+                NewMessageDialog.showDialog("提示信息", "打印机忙，订单" + orderNO + "小票未打印，请稍后重新打印！");
             } catch (Exception ex) {
                 // The flag is cleared on any exception so a failed ticket does not make later
                 // calls wait out the 60-second loop.
