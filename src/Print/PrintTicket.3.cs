@@ -525,8 +525,8 @@ namespace PosCommons.Print
                 int result = PrintTextByPaperWidth(paperBlank3.ToString(), 40, 60);
                 // Waits up to 60 seconds, one second per pass, for the shared isPrint flag to
                 // clear. The pass that finds it clear claims it and returns, so two tickets are
-                // never started at once. If the flag never clears, the loop ends and resets the
-                // flag without calling BeginPrint.
+                // never started at once. If the flag never clears, the loop ends without calling
+                // BeginPrint and leaves the flag to the call that holds it.
                 for (int i = 0; i < 60; i++)
                 {
                     if (!isPrint)
@@ -549,12 +549,14 @@ namespace PosCommons.Print
                             else
                             {
                                 logger.Error("PrintTicket printTakeOutTicket：打印状态为:" + status.ToString() + "," + result.ToString());
+                                isPrint = false;
                                 NewMessageDialog.showDialog("提示信息", "打印小票失败，请先检查是否正确安装打印机驱动，后退出程序，重新登录！");
                                 return;
                             }
                         }
                         else
                         {
+                            isPrint = false;
                             NewMessageDialog.showDialog("提示信息", "打印小票失败，请先检查是否正确安装打印机驱动，后退出程序，重新登录！");
                             logger.Error("PrintTicket printTakeOutTicket 设置状态为:" + result.ToString());
                             return;
@@ -562,7 +564,8 @@ namespace PosCommons.Print
                     }
                     Thread.Sleep(1000);
                 }
-                isPrint = false;
+                logger.Error("PrintTicket printTakeOutTicket：打印机忙，订单未打印:" + platOrderId);
+                NewMessageDialog.showDialog("提示信息", "打印机忙，订单" + platOrderId + "小票未打印，请稍后重新打印！");
             }
             catch (Exception e)
             {
@@ -836,7 +839,7 @@ namespace PosCommons.Print
                 // Only this last result decides whether printing starts.
                 int result = PrintTextByPaperWidth(paperBlank3.ToString(), 40, 60);
                 // Waits up to 60 seconds for the shared isPrint flag, as in printTakeOutTicket. If
-                // it never clears, the flag is reset without calling BeginPrint.
+                // it never clears, BeginPrint is not called.
                 for (int i = 0; i < 60; i++)
                 {
                     if (!isPrint)
@@ -857,12 +860,14 @@ namespace PosCommons.Print
                             else
                             {
                                 logger.Error("PrintTicket printTakeOutBuyerTicket：打印状态为:" + status.ToString() + "," + result.ToString());
+                                isPrint = false;
                                 NewMessageDialog.showDialog("提示信息", "打印小票失败，请先检查是否正确安装打印机驱动，后退出程序，重新登录！");
                                 return;
                             }
                         }
                         else
                         {
+                            isPrint = false;
                             NewMessageDialog.showDialog("提示信息", "打印小票失败，请先检查是否正确安装打印机驱动，后退出程序，重新登录！");
                             logger.Error("PrintTicket printTakeOutBuyerTicket 设置状态为:" + result.ToString());
                             return;
@@ -870,7 +875,8 @@ namespace PosCommons.Print
                     }
                     Thread.Sleep(1000);
                 }
-                isPrint = false;
+                logger.Error("PrintTicket printTakeOutBuyerTicket：打印机忙，订单未打印:" + orderIndex);
+                NewMessageDialog.showDialog("提示信息", "打印机忙，订单" + orderIndex + "小票未打印，请稍后重新打印！");
             }
             catch (Exception e)
             {
