@@ -909,6 +909,7 @@ namespace PosCommons.Print
                             }
                             else
                             {
+                                isPrint = false;
                                 logger.Error("PrintTicket printTakeOutDbTicket：打印状态为:" + iBeginPrintReturn.ToString() + "," + iPrintReturn.ToString());
                                 NewMessageDialog.showDialog("提示信息", "打印小票失败，请先检查是否正确安装打印机驱动，后退出程序，重新登录！");
                                 return;
@@ -916,6 +917,7 @@ namespace PosCommons.Print
                         }
                         else
                         {
+                            isPrint = false;
                             NewMessageDialog.showDialog("提示信息", "打印小票失败，请先检查是否正确安装打印机驱动，后退出程序，重新登录！");
                             logger.Error("PrintTicket printTakeOutDbTicket 设置状态为:" + iPrintReturn.ToString());
                             return;
@@ -926,8 +928,10 @@ namespace PosCommons.Print
                         Thread.Sleep(1000);
                     }
                 }
-                // Reached only when all 60 waits passed without the flag coming free.
-                isPrint = false;
+                // Reached only when all 60 waits passed without the flag coming free; the flag
+                // is left to the call that holds it.
+                logger.Error("PrintTicket printTakeOutDbTicket：打印机忙，订单未打印:" + PLAT_ORDER_ID);
+                NewMessageDialog.showDialog("提示信息", "打印机忙，订单" + PLAT_ORDER_ID + "小票未打印，请稍后重新打印！");
             }
             catch (Exception ex)
             {
