@@ -605,6 +605,7 @@ namespace PosCommons.Print
                         // An empty agingtype gets the takeaway suffix on the customer copy.
                         PrintTextByPaperWidth(" #" + orderIndex + takeoutPlatform + "外卖" + "\r\n", 50, 60);
                     }
+                    sbPoiName.Clear();
 
                     if (poiName.Length > 10)
                     {
@@ -933,12 +934,12 @@ namespace PosCommons.Print
                                     takeoutPlatform = "douyin";
                                 }
                                 printWaiMai(orderId, takeoutPlatform);
-                                // Returning here skips the reset after the loop, since the flag
-                                // was already cleared above.
+                                // The flag was already cleared above.
                                 return;
                             }
                             else
                             {
+                                isPrint = false;
                                 logger.Error("PrintTicket printTakeOutDbTicket：打印状态为:" + status.ToString() + "," + result.ToString());
                                 NewMessageDialog.showDialog("提示信息", "打印小票失败，请先检查是否正确安装打印机驱动，后退出程序，重新登录！");
                                 return;
@@ -947,6 +948,7 @@ namespace PosCommons.Print
                         }
                         else
                         {
+                            isPrint = false;
                             NewMessageDialog.showDialog("提示信息", "打印小票失败，请先检查是否正确安装打印机驱动，后退出程序，重新登录！");
                             logger.Error("PrintTicket printTakeOutDbTicket 设置状态为:" + result.ToString());
                             return;
@@ -958,8 +960,10 @@ namespace PosCommons.Print
                     }
                 }
                 // Reached only when every one of the 60 passes found isPrint already set, so
-                // BeginPrint was never called for this ticket.
-                isPrint = false;
+                // BeginPrint was never called for this ticket; the flag is left to the call that
+                // holds it.
+                logger.Error("PrintTicket printTakeOutDbTicket：打印机忙，订单未打印:" + orderId);
+                NewMessageDialog.showDialog("提示信息", "打印机忙，订单" + orderId + "小票未打印，请稍后重新打印！");
             }
             catch (Exception ex)
             {
