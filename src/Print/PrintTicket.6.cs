@@ -753,7 +753,7 @@ namespace PosCommons.Print
                 // Waits up to 60 one-second rounds for the shared isPrint flag to clear. isPrint
                 // is static, since this static method assigns it, so another ticket being printed
                 // holds it. The first free round takes the flag, then either starts the print or
-                // gives up, and leaves by return or break.
+                // gives up, and leaves by return.
                 for (int i = 0; i < 60; i++)
                 {
                     if (isPrint == false)
@@ -807,20 +807,23 @@ namespace PosCommons.Print
                         }
                         else
                         {
+                            isPrint = false;
                             NewMessageDialog.showDialog("提示信息", "打印小票失败，请先检查是否正确安装打印机驱动，后退出程序，重新登录！");
                             logger.Error("PrintTicket printTakeOutBuyerTicketAboutS373 设置状态为:" + Tailstatus.ToString());
                             return;
                         }
-                        break;
+                        isPrint = false;
+                        return;
                     }
                     else
                     {
                         System.Threading.Thread.Sleep(1000);
                     }
                 }
-                // Reached after the break or after all 60 busy rounds; in both cases the flag is
-                // cleared here.
-                isPrint = false;
+                // Reached only after all 60 busy rounds; the flag is left to the call that holds
+                // it.
+                logger.Error("PrintTicket printTakeOutBuyerTicketAboutS373：打印机忙，订单未打印:" + platOrderId);
+                NewMessageDialog.showDialog("提示信息", "打印机忙，订单" + platOrderId + "小票未打印，请稍后重新打印！");
             }
             catch (Exception er)
             {
