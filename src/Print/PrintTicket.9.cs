@@ -298,11 +298,12 @@ namespace PosCommons.Print
 
                         string discount = "";
                         // attrName1 is read as a second discount amount and added to
-                        // discountAmount. It must hold a decimal: null makes Convert.ToDecimal
-                        // return 0, but an empty string or other text throws and loses the whole
-                        // receipt. The minus sign appears only when the sum is not zero.
-                        if (itemList[i].discountAmount != 0 || Convert.ToDecimal(itemList[i].attrName1) != 0) discount = "-" + (itemList[i].discountAmount + Convert.ToDecimal(itemList[i].attrName1)).ToString("F2");
-                        else discount = (itemList[i].discountAmount + Convert.ToDecimal(itemList[i].attrName1)).ToString("F2");
+                        // discountAmount. It must hold a decimal: null or an empty string counts
+                        // as 0, but other text throws and loses the whole receipt. The minus sign
+                        // appears only when the sum is not zero.
+                        decimal attrDiscount = string.IsNullOrEmpty(itemList[i].attrName1) ? 0 : Convert.ToDecimal(itemList[i].attrName1);
+                        if (itemList[i].discountAmount != 0 || attrDiscount != 0) discount = "-" + (itemList[i].discountAmount + attrDiscount).ToString("F2");
+                        else discount = (itemList[i].discountAmount + attrDiscount).ToString("F2");
                         if (discount.Length < 8)
                         {
                             for (int j = 0; j < (8 - discount.Length); j++)
@@ -922,7 +923,7 @@ namespace PosCommons.Print
                 System.Data.DataRow drs = db.GetDataRow(getPintnum);
                 // PRINT_NUM above 1 means this receipt has been printed before. The line has no
                 // trailing break, so the next separator follows it on the same line.
-                if (drs != null && Convert.ToInt16(drs["PRINT_NUM"]) > 1) salePrintMsg.Append("  此小票为重打小票，合计打印" + drs["PRINT_NUM"].ToString() + "次");
+                if (drs != null && Convert.ToInt16("0" + drs["PRINT_NUM"]?.ToString()) > 1) salePrintMsg.Append("  此小票为重打小票，合计打印" + drs["PRINT_NUM"].ToString() + "次");
                 #endregion
 
 
