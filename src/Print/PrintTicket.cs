@@ -447,10 +447,11 @@ namespace PosCommons.Print
                         sb.Append(" ");
                         string zhe = "";
                         //优惠计算
-                        if (itemList[i].discountAmount != 0 || Convert.ToDecimal(itemList[i].attrName1) != 0)
-                            zhe = "-" + (itemList[i].discountAmount + Convert.ToDecimal(itemList[i].attrName1)).ToString("F2");
+                        decimal attrDiscount = string.IsNullOrEmpty(itemList[i].attrName1) ? 0 : Convert.ToDecimal(itemList[i].attrName1);
+                        if (itemList[i].discountAmount != 0 || attrDiscount != 0)
+                            zhe = "-" + (itemList[i].discountAmount + attrDiscount).ToString("F2");
                         else
-                            zhe = (itemList[i].discountAmount + Convert.ToDecimal(itemList[i].attrName1)).ToString("F2");
+                            zhe = (itemList[i].discountAmount + attrDiscount).ToString("F2");
                         if (zhe.Length < 8)
                         {
                             for (int k = 0; k < 8 - zhe.Length; k++)
@@ -1118,8 +1119,8 @@ namespace PosCommons.Print
                 sb.Append("  --------------------------------" + "\r\n");
 
                 // A PRINT_NUM above 1 marks this as a reprint and prints the total print count.
-                // PRINT_NUM must convert to Int16.
-                if (drPrint != null && Convert.ToInt16(drPrint["PRINT_NUM"]) > 1)
+                // An empty PRINT_NUM counts as 0.
+                if (drPrint != null && Convert.ToInt16("0" + drPrint["PRINT_NUM"]?.ToString()) > 1)
                 {
                     sb.Append("  此小票为重打小票，合计打印" + drPrint["PRINT_NUM"].ToString() + "次" + "\r\n");
                 }
