@@ -185,10 +185,9 @@ namespace PosCommons.UI
                         // elsewhere.
                         if (clickBtn.Appearance.BackColor == Color.Blue)
                         {
-                            // Each selected extra records the current leave-out text as one
-                            // caret-terminated entry, so the same text is appended again on every
-                            // click.
-                            zsStr = zsStr + NoMetailStr.Trim() + "^";
+                            // The selected extra records the current leave-out text as one
+                            // caret-terminated entry, replacing whatever an earlier click stored.
+                            zsStr = NoMetailStr.Trim() + "^";
                         }
                         else
                         {
