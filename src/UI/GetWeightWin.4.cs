@@ -220,6 +220,18 @@ namespace PosCommons.UI
                 // Convert.ToDecimal would throw on them.
                 if (label4.Text == "欠载" || label4.Text == "过载")
                 {
+                    if (!string.IsNullOrEmpty(Brand) && Brand.Equals("ABX"))
+                    {
+                        fClosePort();
+                    }
+                    if (!string.IsNullOrEmpty(Brand) && Brand.Equals("QH"))
+                    {
+                        CallLib.CloseScale();
+                    }
+                    if (jyHelper != null)
+                    {
+                        jyHelper.Close();
+                    }
                     timer1.Stop();
                     timer1.Enabled = false;
                     Close();
