@@ -197,7 +197,7 @@ namespace PosCommons.UI
                         // gives port 12.
                         int nPort = System.Convert.ToInt32(Regex.Replace(sName, @"[^\d.\d]", ""));
 
-                        int num = DllDeclare.MtArivaComm_Init(nPort, 9640,  7, 1, 2);
+                        int num = DllDeclare.MtArivaComm_Init(nPort, 9600,  7, 1, 2);
                         DllDeclare.MtProtocol_StartContinueOutputScaleWgtTareInfo();
                         // m_openFlag is set only when init returns 1.
                         if (num == 1)
