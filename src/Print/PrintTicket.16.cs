@@ -485,8 +485,7 @@ namespace PosCommons.Print
                 {
                     otherString.Append("  配送费                " + StringUtil.toString(amountInfoList[0].deliveryFee).PadLeft(10, ' ') + "\r\n");
                 }
-                // The check is on itemInfoList, yet the loop walks discountInfoList.
-                if (UtilValidate.isNotEmpty(itemInfoList))
+                if (UtilValidate.isNotEmpty(discountInfoList))
                 {
                     foreach (OnLineTakeOutOrderDiscountInfo discount in discountInfoList)
                     {
