@@ -698,7 +698,7 @@ namespace PosCommons.Print
 				int printStatus = PrintTextByPaperWidth(footer.ToString(), 40, 60);
 				// Waits up to 60 one-second rounds while another ticket holds the shared isPrint
 				// flag. If the flag stays set for the whole time, the loop ends without BeginPrint
-				// or printWaiMai. The text queued above is then never started by this call.
+				// or printWaiMai, and the order is logged and shown as not printed.
 				for (int attempt = 0; attempt < 60; attempt++)
 				{
 					if (isPrint)
@@ -707,26 +707,28 @@ namespace PosCommons.Print
 						continue;
 					}
 					// Claims the printer for this call. Every exit path clears the flag again: the
-					// success path, the flag reset after the loop, and the catch. This keeps a
-					// failed ticket from blocking later ones.
+					// success path, the failure paths, and the catch. This keeps a failed ticket
+					// from blocking later ones.
 					isPrint = true;
 					// printStatus comes only from the final footer PrintTextByPaperWidth call. Any
 					// value other than 240 is treated as a failure and shows the driver dialog.
 					// Failures in earlier text calls are not checked.
 					if (printStatus != 240)
 					{
+						isPrint = false;
 						NewMessageDialog.showDialog("提示信息", "打印小票失败，请先检查是否正确安装打印机驱动，后退出程序，重新登录！");
 						logger.Error("PrintTicket printTakeOutDbTicketAboutHT618E 设置状态为:" + printStatus);
-						break;
+						return;
 					}
 					// BeginPrint(0) must return 240 before the platform step runs. Otherwise the
 					// dialog is shown and nothing is handed to the platform.
 					int beginStatus = BeginPrint(0);
 					if (beginStatus != 240)
 					{
+						isPrint = false;
 						logger.Error("PrintTicket printTakeOutDbTicketAboutHT618E：打印状态为:" + beginStatus + "," + printStatus);
 						NewMessageDialog.showDialog("提示信息", "打印小票失败，请先检查是否正确安装打印机驱动，后退出程序，重新登录！");
-						break;
+						return;
 					}
 					// The flag is released before BeginPrint(8) and printWaiMai. A ticket waiting
 					// in the loop above can therefore proceed while the platform hand-off is still
@@ -758,9 +760,10 @@ namespace PosCommons.Print
 						platform = "douyin";
 					}
 					printWaiMai(platOrderId, platform);
-					break;
+					return;
 				}
-				isPrint = false;
+				logger.Error("PrintTicket printTakeOutDbTicketAboutHT618E：打印机忙，订单未打印:" + platOrderId);
+				NewMessageDialog.showDialog("提示信息", "打印机忙，订单" + platOrderId + "小票未打印，请稍后重新打印！");
 			}
 			catch (Exception ex)
 			{
