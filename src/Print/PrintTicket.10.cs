@@ -362,12 +362,13 @@ namespace PosCommons.Print
                             string disAmount = "";
                             // The printed discount is discountAmount plus the extra amount held in
                             // attrName1. It gets a minus sign only when the sum's parts are
-                            // non-zero; otherwise it prints "0.00". Convert.ToDecimal turns a null
-                            // attrName1 into 0, but non-numeric text throws and ends the receipt.
-                            if (itemList[i].discountAmount != 0 || Convert.ToDecimal(itemList[i].attrName1) != 0)
-                                disAmount = "-" + ((decimal)itemList[i].discountAmount + Convert.ToDecimal(itemList[i].attrName1)).ToString("F2");
+                            // non-zero; otherwise it prints "0.00". A null or empty attrName1 counts
+                            // as 0, but non-numeric text throws and ends the receipt.
+                            decimal attrDiscount = string.IsNullOrEmpty(itemList[i].attrName1) ? 0 : Convert.ToDecimal(itemList[i].attrName1);
+                            if (itemList[i].discountAmount != 0 || attrDiscount != 0)
+                                disAmount = "-" + ((decimal)itemList[i].discountAmount + attrDiscount).ToString("F2");
                             else
-                                disAmount = ((decimal)itemList[i].discountAmount + Convert.ToDecimal(itemList[i].attrName1)).ToString("F2");
+                                disAmount = ((decimal)itemList[i].discountAmount + attrDiscount).ToString("F2");
                             if (disAmount.Length < 8)
                             {
                                 for (int j = 0; j < 8 - disAmount.Length; j++)
@@ -1026,12 +1027,12 @@ namespace PosCommons.Print
 
 
                 // PRINT_NUM counts how many times this order has been printed. A value above 1
-                // marks the receipt as a reprint with the total count. A NULL value makes
-                // Convert.ToInt16 throw.
+                // marks the receipt as a reprint with the total count. An empty or NULL value
+                // counts as 0.
                 string imessageSql = "SELECT PRINT_NUM FROM ORDER_HEADER WHERE ORDER_ID = '" + (serialNum ?? "").Replace("'", "''") + "'";
                 DataBase database = new DataBase();
                 DataRow drInfo = database.GetDataRow(imessageSql);
-                if (drInfo != null && Convert.ToInt16(drInfo["PRINT_NUM"]) > 1)
+                if (drInfo != null && Convert.ToInt16("0" + drInfo["PRINT_NUM"]?.ToString()) > 1)
                 {
                     print.Append("  此小票为重打小票，合计打印" + drInfo["PRINT_NUM"].ToString() + "次");
                 }
