@@ -104,6 +104,7 @@ namespace PosCommons.Tests
             ScaleInput(dir, "1.250");
             Assert.True(scale.TareScale(5.8849));
             Assert.Equal(1.25 - 5.88, scale.m_Client.Terminal.CurrentScale.GetScaleWeight().NetWeight.WeightValue, 3);
+            Assert.False(scale.TareScale(0, false)); // the scale refuses a tare below zero
             Assert.True(received > 0);
 
             scale.ReleaseResourse();

@@ -96,6 +96,14 @@ namespace PosCommons.Tests
                     Assert.Contains("\r\n  扫码关注有礼\r\n", text);
                 }
                 Assert.Contains("SA0001", new DataBase().GetDataRow("SELECT REMARK, OPERAT FROM SALE_POS_LOG")["OPERAT"].ToString());
+                // An empty extra discount or print count counts as 0 instead of losing the receipt
+                PrintTicket.itemList[1].attrName1 = "";
+                new DataBase().updateData("INSERT INTO ORDER_HEADER(ORDER_ID,PRINT_NUM) VALUES ('SA0001','')", new SqlParameter[0]);
+                string saleText = null;
+                DialogTests.ShowAndClick(() => { PrintTicket.printTicket(); return DialogResult.OK; }, () => NewMessageDialog.confirmBtn);
+                DialogTests.ShowAndClick(() => { saleText = PrintTicket.SaleOrderPrint(); return DialogResult.OK; }, () => NewMessageDialog.confirmBtn);
+                Assert.True(s.Printed.Length > p.Length);
+                Assert.Contains("卤鸭脖", saleText);
             }
         }
 
@@ -194,6 +202,8 @@ namespace PosCommons.Tests
                 Assert.Contains("卤鸭脖", p);
                 Assert.Contains("27.00", p);
                 Assert.Equal("0", new DataBase().GetDataRow("SELECT PRINT_OR_NOT FROM TAKEAWAY_ORDER_HEADER")["PRINT_OR_NOT"]);
+                // An order without a discount list still gets its delivery copy
+                Assert.NotNull(PrintTicket.OnLinePrintLFTakeOutDeliverTicketTemp(orders, items, null, amounts, "27.00", "27.00", "", "正常打印外卖单", "不打印"));
             }
         }
 
