@@ -171,7 +171,7 @@ namespace PosCommons.UI
         /// 取一次读数(等待至多 timeout 个周期)：重量、稳定标志(S/U)、皮重、零位标志(Z)、去皮标志(T)
         /// </summary>
         [DllImport("abxscale.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi)]
-        private static extern void fgetvalue(int timeout, out string grossWeight, out string stableStatus, out string netWeight, out string zeroZone, out string tareType);
+        private static extern void fgetvalue(int timeout, out string weight, out string stableStatus, out string tareWeight, out string zeroZone, out string tareType);
         [DllImport("abxscale.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi)]
         private static extern void fsettare();
         [DllImport("abxscale.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi)]

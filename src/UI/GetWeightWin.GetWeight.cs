@@ -464,7 +464,7 @@ namespace PosCommons.UI
                     // This branch does not read the scale. It prices whatever weight label4
                     // already holds, so label4 must hold a number. A negative weight returns
                     // before any amount is changed.
-                    if (Convert.ToDecimal(label4.Text.ToString()) >= Decimal.Zero)
+                    if (Convert.ToDecimal(label4.Text) >= Decimal.Zero)
                     {
                         //实时计算并赋值给实收金额
                         decimal currTotalAmount = Convert.ToDecimal(label4.Text) * Convert.ToDecimal(originSalePrice);//折后金额（实收金额）
@@ -574,7 +574,7 @@ namespace PosCommons.UI
 
                     // As in the PBX branch, the weight comes from label4 and not from the scale.
                     // Non-numeric text such as the overload word throws into the catch block.
-                    if (Convert.ToDecimal(label4.Text.ToString()) >= Decimal.Zero)
+                    if (Convert.ToDecimal(label4.Text) >= Decimal.Zero)
                     {
                         //实时计算并赋值给实收金额
                         decimal currTotalAmount = Convert.ToDecimal(label4.Text) * Convert.ToDecimal(originSalePrice);//折后金额（实收金额）
@@ -676,14 +676,14 @@ namespace PosCommons.UI
                 }
                 else if (!string.IsNullOrEmpty(Brand) && Brand.Equals("ABX"))
                 {
-                    string GrossWeight = "";
+                    string ScaleWeight = "";
                     // This local string hides the stableStatus field, which is why the indicator
                     // below is reached through this.stableStatus.
                     string stableStatus = "";
-                    string NetWeight = "";
+                    string TareWeight = "";
                     string zeroZone = "";
                     string tareType = "";
-                    fgetvalue(10, out GrossWeight, out stableStatus, out NetWeight, out zeroZone, out tareType);
+                    fgetvalue(10, out ScaleWeight, out stableStatus, out TareWeight, out zeroZone, out tareType);
                     // "S" lights the stable indicator and "U" clears it. Any other value leaves
                     // both the indicator and the confirm button as they were.
                     if (stableStatus == "S")
@@ -725,9 +725,9 @@ namespace PosCommons.UI
                         tareStatus.Enabled = false;
                     }
                 
-                    weightResult = GrossWeight;//重量
-                    // The tare field is filled from NetWeight as returned by fgetvalue.
-                    string tareResult = NetWeight;//皮重
+                    weightResult = ScaleWeight;//重量
+                    // The tare field is filled from TareWeight as returned by fgetvalue.
+                    string tareResult = TareWeight;//皮重
                     //添加皮重
                     if (needTare)
                     {
@@ -759,7 +759,7 @@ namespace PosCommons.UI
                         }
                     }
                     //判断重量是否小于等于0的情况，将价格和重量设置为0
-                    if (Convert.ToDecimal(label4.Text.ToString()) <= Decimal.Zero)
+                    if (Convert.ToDecimal(label4.Text) <= Decimal.Zero)
                     {
                         decimal firstSaleAmount = Convert.ToDecimal(label4.Text) * Convert.ToDecimal(originSalePrice);
                         if (ZheNum == 0)
