@@ -343,7 +343,7 @@ namespace PosCommons.Print
                             print.Append("     ");
 
                             //金额
-                            string subMoney = (((decimal)itemList[i].shouldPay)-itemList[i].malingAmount).ToString("F2");
+                            string subMoney = (itemList[i].shouldPay-itemList[i].malingAmount).ToString("F2");
                             if (subMoney.Length < 7)
                             {
                                 for (int j = 0; j < 7 - subMoney.Length; j++)
@@ -366,9 +366,9 @@ namespace PosCommons.Print
                             // as 0, but non-numeric text throws and ends the receipt.
                             decimal attrDiscount = string.IsNullOrEmpty(itemList[i].attrName1) ? 0 : Convert.ToDecimal(itemList[i].attrName1);
                             if (itemList[i].discountAmount != 0 || attrDiscount != 0)
-                                disAmount = "-" + ((decimal)itemList[i].discountAmount + attrDiscount).ToString("F2");
+                                disAmount = "-" + (itemList[i].discountAmount + attrDiscount).ToString("F2");
                             else
-                                disAmount = ((decimal)itemList[i].discountAmount + attrDiscount).ToString("F2");
+                                disAmount = (itemList[i].discountAmount + attrDiscount).ToString("F2");
                             if (disAmount.Length < 8)
                             {
                                 for (int j = 0; j < 8 - disAmount.Length; j++)

@@ -200,17 +200,17 @@ namespace PosCommons.UI
                         // Only the bowl sale type asks for tare and reloads the container presets;
                         // the half and quarter types switch tare off and force the fixed tare to
                         // "0".
-                        if (clickBtn.Text.ToString() == "碗装")
+                        if (clickBtn.Text == "碗装")
                         {
                             needTare = true;
                             WaimaiChoose(productId);
                         }
-                        else if (clickBtn.Text.ToString() == "半只")
+                        else if (clickBtn.Text == "半只")
                         {
                             needTare = false;
                             fixTare = "0";
                         }
-                        else if (clickBtn.Text.ToString() == "1/4")
+                        else if (clickBtn.Text == "1/4")
                         {
                             needTare = false;
                             fixTare = "0";
