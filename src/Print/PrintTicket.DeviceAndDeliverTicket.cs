@@ -533,8 +533,7 @@ namespace PosCommons.Print
                         System.Threading.Thread.Sleep(1000);
                     }
                 }
-                logger.Error("PrintTicket printTakeOutDeliverTicket：打印机忙，订单未打印:" + platformOrderId);
-                NewMessageDialog.showDialog("提示信息", "打印机忙，订单" + platformOrderId + "小票未打印，请稍后重新打印！");
+                printerBusy("printTakeOutDeliverTicket", platformOrderId);
 
                 #endregion
             }

@@ -207,5 +207,16 @@ namespace PosCommons.Print
             logger.Debug("线上外卖订单已打印：" + orderId + "，" + platform + "，下单时间:" + ctime + "，预计送达时间:" + ptime);
             printWaiMai(orderId, platform);
         }
+
+        /// <summary>
+        /// 打印机一直忙、订单未打印时：记日志并提示收银员
+        /// </summary>
+        /// <param name="method">打印方法名</param>
+        /// <param name="orderId">订单号</param>
+        private static void printerBusy(string method, string orderId)
+        {
+            logger.Error("PrintTicket " + method + "：打印机忙，订单未打印:" + orderId);
+            PosCommons.UI.NewMessageDialog.showDialog("提示信息", "打印机忙，订单" + orderId + "小票未打印，请稍后重新打印！");
+        }
     }
 }

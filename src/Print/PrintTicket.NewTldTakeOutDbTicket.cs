@@ -962,8 +962,7 @@ namespace PosCommons.Print
                 // Reached only when every one of the 60 passes found isPrint already set, so
                 // BeginPrint was never called for this ticket; the flag is left to the call that
                 // holds it.
-                logger.Error("PrintTicket printTakeOutDbTicket：打印机忙，订单未打印:" + orderId);
-                NewMessageDialog.showDialog("提示信息", "打印机忙，订单" + orderId + "小票未打印，请稍后重新打印！");
+                printerBusy("printTakeOutDbTicket", orderId);
             }
             catch (Exception ex)
             {

@@ -707,8 +707,7 @@ namespace PosCommons.Print {
                 }
                 // This is reached only after 60 waits with the flag held; the flag is left to the
                 // call that holds it.
-                logger.Error("PrintTicket printTakeOutDbTicket：打印机忙，订单未打印:" + orderNO);
-                NewMessageDialog.showDialog("提示信息", "打印机忙，订单" + orderNO + "小票未打印，请稍后重新打印！");
+                printerBusy("printTakeOutDbTicket", orderNO);
             } catch (Exception ex) {
                 // The flag is cleared on any exception so a failed ticket does not make later
                 // calls wait out the 60-second loop.

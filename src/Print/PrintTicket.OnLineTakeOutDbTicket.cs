@@ -972,8 +972,7 @@ namespace PosCommons.Print
                     }
                     // This is reached only when the printer stayed busy for all 60 tries. The flag
                     // is left to the thread that holds it.
-                    logger.Error("PrintTicket printTakeOutDbTicket：打印机忙，订单未打印:" + id);
-                    NewMessageDialog.showDialog("提示信息", "打印机忙，订单" + id + "小票未打印，请稍后重新打印！");
+                    printerBusy("printTakeOutDbTicket", id);
 
                 }
                 catch (Exception ex)

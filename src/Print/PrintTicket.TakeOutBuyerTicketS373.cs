@@ -822,8 +822,7 @@ namespace PosCommons.Print
                 }
                 // Reached only after all 60 busy rounds; the flag is left to the call that holds
                 // it.
-                logger.Error("PrintTicket printTakeOutBuyerTicketAboutS373：打印机忙，订单未打印:" + platOrderId);
-                NewMessageDialog.showDialog("提示信息", "打印机忙，订单" + platOrderId + "小票未打印，请稍后重新打印！");
+                printerBusy("printTakeOutBuyerTicketAboutS373", platOrderId);
             }
             catch (Exception er)
             {

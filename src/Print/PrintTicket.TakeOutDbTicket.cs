@@ -930,8 +930,7 @@ namespace PosCommons.Print
                 }
                 // Reached only when all 60 waits passed without the flag coming free; the flag
                 // is left to the call that holds it.
-                logger.Error("PrintTicket printTakeOutDbTicket：打印机忙，订单未打印:" + PLAT_ORDER_ID);
-                NewMessageDialog.showDialog("提示信息", "打印机忙，订单" + PLAT_ORDER_ID + "小票未打印，请稍后重新打印！");
+                printerBusy("printTakeOutDbTicket", PLAT_ORDER_ID);
             }
             catch (Exception ex)
             {

@@ -762,8 +762,7 @@ namespace PosCommons.Print
 					printWaiMai(platOrderId, platform);
 					return;
 				}
-				logger.Error("PrintTicket printTakeOutDbTicketAboutHT618E：打印机忙，订单未打印:" + platOrderId);
-				NewMessageDialog.showDialog("提示信息", "打印机忙，订单" + platOrderId + "小票未打印，请稍后重新打印！");
+				printerBusy("printTakeOutDbTicketAboutHT618E", platOrderId);
 			}
 			catch (Exception ex)
 			{

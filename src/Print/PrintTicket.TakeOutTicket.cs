@@ -564,8 +564,7 @@ namespace PosCommons.Print
                     }
                     Thread.Sleep(1000);
                 }
-                logger.Error("PrintTicket printTakeOutTicket：打印机忙，订单未打印:" + platOrderId);
-                NewMessageDialog.showDialog("提示信息", "打印机忙，订单" + platOrderId + "小票未打印，请稍后重新打印！");
+                printerBusy("printTakeOutTicket", platOrderId);
             }
             catch (Exception e)
             {
@@ -875,8 +874,7 @@ namespace PosCommons.Print
                     }
                     Thread.Sleep(1000);
                 }
-                logger.Error("PrintTicket printTakeOutBuyerTicket：打印机忙，订单未打印:" + orderIndex);
-                NewMessageDialog.showDialog("提示信息", "打印机忙，订单" + orderIndex + "小票未打印，请稍后重新打印！");
+                printerBusy("printTakeOutBuyerTicket", orderIndex);
             }
             catch (Exception e)
             {
