@@ -305,7 +305,7 @@ namespace PosCommons.Print
 						string str2 = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(ptrRet);
 						System.Runtime.InteropServices.Marshal.FreeHGlobal(ptrRet);
 						//调用打印机驱动打印
-						PosSdkApis.print_to_driver("58mm Series Printer", str2);
+						PosSdkApis.print_to_driver(printDriver, str2);
 					}
 				}
 			}

@@ -3,8 +3,9 @@
  *
  * get_command turns the JSON into readable text: a "template: <id>" line, then one
  * "key: value" line per field (nested objects and arrays indented). print_to_driver appends
- * that text to the print-out file shared with pos_ad_dll. There is no server: the token and
- * app infos are kept as given, and there is no template store (any template id renders).
+ * a "printer: <device>" line and that text to the print-out file shared with pos_ad_dll.
+ * There is no server: the token and app infos are kept as given, and there is no template
+ * store (any template id renders).
  *
  * Environment:
  *   POS_PRINT_OUT  print-out file, appended to (default: pos_print_out.txt in the current folder)
@@ -192,8 +193,8 @@ int print_to_driver(const char *device, const char *command)
 {
     const char *path = getenv("POS_PRINT_OUT");
     FILE *f = fopen(path && *path ? path : "pos_print_out.txt", "ab");
-    (void)device;
     if (!f) return DRIVER_PRINT_ERROR;
+    fprintf(f, "printer: %s\n", device ? device : "");
     if (command) fputs(command, f);
     fflush(f);
     fclose(f);

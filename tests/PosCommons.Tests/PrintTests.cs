@@ -104,6 +104,11 @@ namespace PosCommons.Tests
                 DialogTests.ShowAndClick(() => { saleText = PrintTicket.SaleOrderPrint(); return DialogResult.OK; }, () => NewMessageDialog.confirmBtn);
                 Assert.True(s.Printed.Length > p.Length);
                 Assert.Contains("卤鸭脖", saleText);
+                // The template receipt goes to the store's configured printer
+                isPrintParameter.scPrintName = "XP-58IIH";
+                isPrintParameter.scPrintId = "T58";
+                DialogTests.ShowAndClick(() => { PrintTicket.SaleOrderPrintColor(); return DialogResult.OK; }, () => NewMessageDialog.confirmBtn);
+                Assert.Contains("printer: XP-58IIH\ntemplate: T58", s.Printed);
             }
         }
 
